@@ -52,9 +52,9 @@ public class MSPSimpleIA_JS : MonoBehaviour //Enemy IA script
 			if (Vector3.Distance(Player.position, transform.position) < IADistanceDetection)
 			{
 				RaycastHit hit = new RaycastHit();
-				// The ray starts at the head but aims from the body origin, so the check only
+				// The ray runs from the head to the player, so the check only
 				// passes if the first collider hit is the player's.
-				Physics.Raycast(IAHead.position, Player.position - transform.position, out hit, IADistanceDetection);
+				Physics.Raycast(IAHead.position, Player.position - IAHead.position, out hit, IADistanceDetection);
 				Debug.DrawLine(IAHead.position, hit.point, Color.red);
 				
 				if (hit.collider == Player.collider)
