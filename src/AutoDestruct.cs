@@ -11,6 +11,4 @@ public class AutoDestruct : MonoBehaviour //Attach to an object to autodestruct 
 		// Destroy is scheduled once on load, so changing DTime afterwards has no effect.
 		Destroy(gameObject, DTime);
 	}
-
-    public void Main(){}
 }

@@ -143,6 +143,4 @@ public class MSPSimpleIA_JS : MonoBehaviour //Enemy IA script
       		Avatar.animation.CrossFade("PWalk2W");
       	}
   	}
-
-    public void Main(){}
 }
